@@ -19,7 +19,8 @@ public class DemoJCRMini : MonoBehaviour {
 
     /// <summary>
     /// Angles are kept here rather than read back from the transform, since localEulerAngles
-    /// returns values wrapped to 0..360 and would break the min/max clamp.
+    /// returns values wrapped to 0..360 and would break the min/max clamp; the start pose is read
+    /// once, as signed angles in -180..180.
     /// </summary>
     Vector3 myRotation_Arrow1;
     public enum RotAxis_Arrow1 { XAxis, YAxis, ZAxis };
@@ -46,8 +47,8 @@ public class DemoJCRMini : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        myRotation_Arrow1 = Arrow1.localEulerAngles;
-        myRotation_Arrow2 = Arrow2.localEulerAngles;
+        myRotation_Arrow1 = new Vector3(Mathf.DeltaAngle(0f, Arrow1.localEulerAngles.x), Mathf.DeltaAngle(0f, Arrow1.localEulerAngles.y), Mathf.DeltaAngle(0f, Arrow1.localEulerAngles.z));
+        myRotation_Arrow2 = new Vector3(Mathf.DeltaAngle(0f, Arrow2.localEulerAngles.x), Mathf.DeltaAngle(0f, Arrow2.localEulerAngles.y), Mathf.DeltaAngle(0f, Arrow2.localEulerAngles.z));
     }
 	
 	// Update is called once per frame

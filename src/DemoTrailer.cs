@@ -14,8 +14,8 @@ public class DemoTrailer : MonoBehaviour {
     public float minValue_trailer;
     public float maxValue_trailer;
     /// <summary>
-    /// Stored angle taken from the start pose and clamped here, not read from the transform each
-    /// frame, so wrapped Euler values cannot pass the limits.
+    /// Stored angle taken from the start pose as signed angles in -180..180 and clamped here, not
+    /// read from the transform each frame, so wrapped Euler values cannot pass the limits.
     /// </summary>
     Vector3 myRotation_trailer;
     public enum RotAxis_trailer { XAxis, YAxis, ZAxis };
@@ -23,7 +23,7 @@ public class DemoTrailer : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        myRotation_trailer = trailer.localEulerAngles;
+        myRotation_trailer = new Vector3(Mathf.DeltaAngle(0f, trailer.localEulerAngles.x), Mathf.DeltaAngle(0f, trailer.localEulerAngles.y), Mathf.DeltaAngle(0f, trailer.localEulerAngles.z));
     }
 	
 	// Update is called once per frame

@@ -42,7 +42,7 @@ public class DemoTruck : MonoBehaviour {
     private bool coverClosed = true;
     // Use this for initialization
     void Start () {
-        myRotation_Ladle = Ladle.localEulerAngles;
+        myRotation_Ladle = new Vector3(Mathf.DeltaAngle(0f, Ladle.localEulerAngles.x), Mathf.DeltaAngle(0f, Ladle.localEulerAngles.y), Mathf.DeltaAngle(0f, Ladle.localEulerAngles.z));
         tRotation_cover = cover.transform.localRotation;
 
     }

@@ -132,18 +132,23 @@ public class JobTests
             Assert.Equal("(0.00, 0.00, 0.00)", part.localEulerAngles.ToString());
     }
 
-    [Fact]
-    public void PartsCarryOnFromTheirStartAngle()
+    // A negative start is read back near 360 and must not be clamped to the maximum.
+    [Theory]
+    [InlineData(5f)]
+    [InlineData(-5f)]
+    public void PartsCarryOnFromTheirStartAngle(float start)
     {
         var ladle = Rigs.Truck().Ladle;
-        var arm1 = Rigs.Excavator().Arrow1;
-        var body = Rigs.Trailer().demo.trailer;
-        foreach (var part in new[] { ladle, arm1, body })
-            part.localRotation = Quaternion.Euler(new Vector3(5f, 0f, 0f));
+        var excavator = Rigs.Excavator();
+        var trailer = Rigs.Trailer().demo;
+        trailer.minValue_trailer = -10f;
+        foreach (var part in new[] { ladle, excavator.Arrow1, excavator.Arrow2, trailer.trailer })
+            part.localRotation = Quaternion.Euler(new Vector3(start, 0f, 0f));
         Frames(1, KeyCode.L, KeyCode.A, KeyCode.T, Up);
-        AssertAngle(5.6f, ladle.localEulerAngles.x);
-        AssertAngle(5.6f, arm1.localEulerAngles.x);
-        AssertAngle(5.4f, body.localEulerAngles.x);
+        AssertAngle(start + 0.6f, ladle.localEulerAngles.x);
+        AssertAngle(start + 0.6f, excavator.Arrow1.localEulerAngles.x);
+        AssertAngle(Math.Min(start - 0.4f, 0f), excavator.Arrow2.localEulerAngles.x);
+        AssertAngle(start + 0.4f, trailer.trailer.localEulerAngles.x);
     }
 
     [Fact]
